@@ -1,0 +1,108 @@
+using UnityEngine;
+
+public class PickUpContoller : MonoBehaviour
+{
+    public Vector3 position;
+    public float speed = 0.5f;
+    public Transform pickedUpBody;
+    bool isCarrying;
+    Transform carryingTransfrom;
+    Rigidbody2D carryingRidgidbody;
+    public float xCar;
+    public float yCar;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (Input.GetButtonDown("Fire1"))
+        {
+            // Fire1 picks up the last non-static thing touched if it is within range, or drops
+            // what is carried.
+            if (!isCarrying && IsInRange(pickedUpBody))
+            {
+                
+                PickUp(pickedUpBody);
+               
+            }
+                
+            else if (isCarrying)
+            {
+                    
+                Drop();
+                    
+            }
+                
+        }
+    }
+    void FixedUpdate()
+    {
+
+    }
+
+    /// <summary>
+    /// Keeps the most recent collided object that is not tagged static as the pickup target.
+    /// </summary>
+    private void OnCollisionEnter2D(Collision2D collision)
+    {
+        if(collision.gameObject.tag != "static")
+        {
+            pickedUpBody = collision.gameObject.transform;
+        }
+    }
+
+    void PickUp(Transform pickedUpTransform)
+    {
+        carryingRidgidbody = pickedUpTransform.GetComponent<Rigidbody2D>();
+        // Objects without a Rigidbody2D cannot be carried.
+        if (carryingRidgidbody == null)
+        {
+            return;
+        }
+        // Physics is switched off while carried so the object follows its parent.
+        carryingRidgidbody.simulated = false;
+
+        carryingTransfrom = carryingRidgidbody.gameObject.transform;
+        carryingTransfrom.parent = transform;
+        // Held at the offset xCar, yCar from the player; PlayerController flips xCar when facing
+        // changes.
+        carryingTransfrom.position = transform.position + new Vector3(xCar, yCar);
+        isCarrying = true;
+        // The first pickup of a Body marks it killed, turns it 90 degrees and stops its
+        // animations; later pickups skip this.
+        if (carryingRidgidbody.gameObject.tag == "Body" && !carryingRidgidbody.gameObject.GetComponent<AI>().killed)
+        {
+
+            carryingRidgidbody.gameObject.GetComponent<AI>().killed = true;
+            carryingRidgidbody.gameObject.transform.Rotate(0f, 0, 90);
+            carryingRidgidbody.gameObject.GetComponent<Animator>().enabled = false;
+            carryingRidgidbody.gameObject.GetComponent<AI>().L_Leg.GetComponent<Animator>().enabled = false;
+            carryingRidgidbody.gameObject.GetComponent<AI>().R_Leg.GetComponent<Animator>().enabled = false;
+        }
+
+    }
+    void Drop()
+    {
+        isCarrying = false;
+        if (carryingRidgidbody != null)
+        {
+            carryingRidgidbody.simulated = true;
+        }
+        // Assumes something was picked up before.
+        carryingTransfrom.parent = null;
+    }
+    private bool IsInRange(Transform otherTransform)
+    {
+        // Range is a distance under 2 units.
+        if (Vector3.Distance(transform.position, otherTransform.position) < 2)
+        {
+            return true;
+        }
+        return false;
+    }
+}
