@@ -62,16 +62,14 @@ public class Grind : MonoBehaviour
                 {
                     crate.parts++;
                 }
-                if (crate.ID == "Leg")
+                else if (crate.ID == "Leg")
                 {
-                    // The int overload excludes the upper bound, so this always adds 1.
-                    crate.parts += Random.RandomRange(1, 2);
+                    // The int overload excludes the upper bound, so this adds 1 or 2.
+                    crate.parts += Random.RandomRange(1, 3);
                 }
-                // This if/else stands apart from the Belly and Leg checks, so Belly and Leg crates
-                // also take the else branch and gain one more part.
-                if (crate.ID == "Arm")
+                else if (crate.ID == "Arm")
                 {
-                    crate.parts += Random.RandomRange(1, 2);
+                    crate.parts += Random.RandomRange(1, 3);
                 }
                 else
                 {

@@ -14,4 +14,19 @@ public partial class Orders : MonoBehaviour
     {
         ServingStation.OnListChange -= UpdateOrderUI;
     }
+    /// <summary>
+    /// Banner i shows the dish of order i; a banner with no order is hidden.
+    /// </summary>
+    void UpdateOrderUI(Food[] orderList)
+    {
+        for (int i = 0; i < Banners.Length; i++)
+        {
+            bool hasOrder = i < orderList.Length && orderList[i] != null;
+            Banners[i].SetActive(hasOrder);
+            if (hasOrder)
+            {
+                Banners[i].GetComponent<Image>().sprite = orderList[i].sprite;
+            }
+        }
+    }
 }

@@ -33,4 +33,40 @@ public partial class ServingStation : MonoBehaviour
         }
         StartCoroutine(AddOrderCoroutine());
     }
+    void AddOrder()
+    {
+        // Puts a random dish of the menu into the next free slot.
+        orders[numberOfOrders] = menu[Random.RandomRange(0, menu.Length)];
+        numberOfOrders++;
+        OnListChange?.Invoke(orders);
+    }
+
+    /// <summary>
+    /// A ready dish that an open order asks for fills the first such order: later orders move up
+    /// one and the plate is gone. Any other dish is left where it is.
+    /// </summary>
+    private void OnTriggerEnter2D(Collider2D collision)
+    {
+        Food food = collision.GetComponent<Food>();
+        if (food == null || !food.isReady)
+        {
+            return;
+        }
+        for (int i = 0; i < numberOfOrders; i++)
+        {
+            if (orders[i].ID == food.ID)
+            {
+                for (int j = i; j < numberOfOrders - 1; j++)
+                {
+                    orders[j] = orders[j + 1];
+                }
+                numberOfOrders--;
+                orders[numberOfOrders] = null;
+                Destroy(food.gameObject);
+                OnOrderReady?.Invoke();
+                OnListChange?.Invoke(orders);
+                return;
+            }
+        }
+    }
 }
