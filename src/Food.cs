@@ -75,8 +75,8 @@ public class Food : MonoBehaviour
         part.GetComponent<Rigidbody2D>().simulated = false;
         for(int j = 0; j < recipe.Length; j++)
         {
-            // Only the first matching entry is marked, so duplicate IDs need one part each.
-            if(part.ID == recipe[j].ID)
+            // Only the first open matching entry is marked, so duplicate IDs need one part each.
+            if(!recipe[j].isAdded && part.ID == recipe[j].ID)
             {
                 recipe[j].isAdded = true;
                 break;
