@@ -175,18 +175,20 @@ public static class Engine
                 body.transform.position += new Vector3((float)(body.velocity.x * frameTime), (float)(body.velocity.y * frameTime));
             }
         }
-        List<Collider2D> boxes = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider2D>())
-            .Where(box => Body(box)?.simulated != false).ToList();
+        var boxes = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider2D>())
+            .Select(box => (box, body: Body(box), position: box.transform.position))
+            .Where(entry => entry.body?.simulated != false).ToList();
         HashSet<(Collider2D, Collider2D)> before = contacts;
         contacts = new();
         for (int i = 0; i < boxes.Count; i++)
         {
             for (int j = i + 1; j < boxes.Count; j++)
             {
-                Collider2D a = boxes[i], b = boxes[j];
-                if (Body(a) != Body(b)
-                    && Math.Abs(a.transform.position.x - b.transform.position.x) * 2 < a.size.x + b.size.x
-                    && Math.Abs(a.transform.position.y - b.transform.position.y) * 2 < a.size.y + b.size.y)
+                var (a, aBody, p) = boxes[i];
+                var (b, bBody, q) = boxes[j];
+                if (aBody != bBody
+                    && Math.Abs(p.x - q.x) * 2 < a.size.x + b.size.x
+                    && Math.Abs(p.y - q.y) * 2 < a.size.y + b.size.y)
                 {
                     contacts.Add((a, b));
                 }
