@@ -93,13 +93,16 @@ public class PickUpContoller : MonoBehaviour
         {
             carryingRidgidbody.simulated = true;
         }
-        // Assumes something was picked up before.
-        carryingTransfrom.parent = null;
+        // What was carried may have been destroyed meanwhile; then there is nothing to let go.
+        if (carryingTransfrom != null)
+        {
+            carryingTransfrom.parent = null;
+        }
     }
     private bool IsInRange(Transform otherTransform)
     {
-        // Range is a distance under 2 units.
-        if (Vector3.Distance(transform.position, otherTransform.position) < 2)
+        // Range is a distance under 2 units; nothing touched yet, or destroyed since, is out of range.
+        if (otherTransform != null && Vector3.Distance(transform.position, otherTransform.position) < 2)
         {
             return true;
         }

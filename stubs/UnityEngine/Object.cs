@@ -8,11 +8,19 @@ using System.Reflection;
 
 namespace UnityEngine;
 
+#pragma warning disable CS0660, CS0661 // == is Unity's, Equals and GetHashCode stay by reference
 public class Object
+#pragma warning restore CS0660, CS0661
 {
     const BindingFlags ownFields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
     public string name { get; set; }
+
+    // As in Unity, a destroyed object compares equal to null.
+    public static bool operator ==(Object a, Object b) => ReferenceEquals(Existing(a), Existing(b));
+    public static bool operator !=(Object a, Object b) => !(a == b);
+
+    static Object Existing(Object o) => o is GameObject { destroyed: true } || o is Component c && (c.destroyed || c.gameObject.destroyed) ? null : o;
 
     public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null);
 
