@@ -86,7 +86,7 @@ public static class Engine
         Scripts().ForEach(script => { Begin(script); Call(script, "Update"); });
         foreach (Routine routine in routines.ToArray())
         {
-            if (routine.owner.destroyed || routine.owner.gameObject.destroyed)
+            if (routine.owner == null)
             {
                 routines.Remove(routine);
             }
