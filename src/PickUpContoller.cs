@@ -6,8 +6,8 @@ public class PickUpContoller : MonoBehaviour
     public float speed = 0.5f;
     public Transform pickedUpBody;
     bool isCarrying;
-    Transform carryingTransfrom;
-    Rigidbody2D carryingRidgidbody;
+    Transform carryingTransform;
+    Rigidbody2D carryingRigidbody;
     public float xCar;
     public float yCar;
 
@@ -58,45 +58,45 @@ public class PickUpContoller : MonoBehaviour
 
     void PickUp(Transform pickedUpTransform)
     {
-        carryingRidgidbody = pickedUpTransform.GetComponent<Rigidbody2D>();
+        carryingRigidbody = pickedUpTransform.GetComponent<Rigidbody2D>();
         // Objects without a Rigidbody2D cannot be carried.
-        if (carryingRidgidbody == null)
+        if (carryingRigidbody == null)
         {
             return;
         }
         // Physics is switched off while carried so the object follows its parent.
-        carryingRidgidbody.simulated = false;
+        carryingRigidbody.simulated = false;
 
-        carryingTransfrom = carryingRidgidbody.gameObject.transform;
-        carryingTransfrom.parent = transform;
+        carryingTransform = carryingRigidbody.gameObject.transform;
+        carryingTransform.parent = transform;
         // Held at the offset xCar, yCar from the player; PlayerController flips xCar when facing
         // changes.
-        carryingTransfrom.position = transform.position + new Vector3(xCar, yCar);
+        carryingTransform.position = transform.position + new Vector3(xCar, yCar);
         isCarrying = true;
         // The first pickup of a Body marks it killed, turns it 90 degrees and stops its
         // animations; later pickups skip this.
-        if (carryingRidgidbody.gameObject.tag == "Body" && !carryingRidgidbody.gameObject.GetComponent<AI>().killed)
+        if (carryingRigidbody.gameObject.tag == "Body" && !carryingRigidbody.gameObject.GetComponent<AI>().killed)
         {
 
-            carryingRidgidbody.gameObject.GetComponent<AI>().killed = true;
-            carryingRidgidbody.gameObject.transform.Rotate(0f, 0, 90);
-            carryingRidgidbody.gameObject.GetComponent<Animator>().enabled = false;
-            carryingRidgidbody.gameObject.GetComponent<AI>().L_Leg.GetComponent<Animator>().enabled = false;
-            carryingRidgidbody.gameObject.GetComponent<AI>().R_Leg.GetComponent<Animator>().enabled = false;
+            carryingRigidbody.gameObject.GetComponent<AI>().killed = true;
+            carryingRigidbody.gameObject.transform.Rotate(0f, 0, 90);
+            carryingRigidbody.gameObject.GetComponent<Animator>().enabled = false;
+            carryingRigidbody.gameObject.GetComponent<AI>().L_Leg.GetComponent<Animator>().enabled = false;
+            carryingRigidbody.gameObject.GetComponent<AI>().R_Leg.GetComponent<Animator>().enabled = false;
         }
 
     }
     void Drop()
     {
         isCarrying = false;
-        if (carryingRidgidbody != null)
+        if (carryingRigidbody != null)
         {
-            carryingRidgidbody.simulated = true;
+            carryingRigidbody.simulated = true;
         }
         // What was carried may have been destroyed meanwhile; then there is nothing to let go.
-        if (carryingTransfrom != null)
+        if (carryingTransform != null)
         {
-            carryingTransfrom.parent = null;
+            carryingTransform.parent = null;
         }
     }
     private bool IsInRange(Transform otherTransform)
