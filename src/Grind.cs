@@ -19,7 +19,7 @@ public class Grind : MonoBehaviour
     }
     public void destObj() {
         float sideDiff = Mathf.Abs(gameObject.transform.position.x - destroyd.transform.position.x);
-        float heightDiff = Mathf.Abs(gameObject.transform.position.y - destroyd.transform.position.y); ;
+        float heightDiff = Mathf.Abs(gameObject.transform.position.y - destroyd.transform.position.y);
     }
 
     private void OnTriggerEnter(Collider other)
@@ -27,12 +27,12 @@ public class Grind : MonoBehaviour
         Debug.Log("collision");
         if (other.tag == "Body")
         {
-            foreach (ScoreKeeping grind in scores)
+            foreach (ScoreKeeping score in scores)
             {
                 // This 3D handler increments each score, and destroys the other object on every
                 // pass through the loop.
-                grind.number++;
-                grind.print();
+                score.number++;
+                score.print();
 
                 Debug.Log("We Grinding");
                 Destroy(other.gameObject);
@@ -49,7 +49,7 @@ public class Grind : MonoBehaviour
         Debug.Log("collision");
         if (collision.tag == "Body")
         {
-            foreach (ScoreKeeping grind in scores)
+            foreach (ScoreKeeping score in scores)
             {
 
                 Debug.Log("We Grinding");
@@ -84,10 +84,10 @@ public class Grind : MonoBehaviour
     {
         if (collision.gameObject.tag == "Body")
         {
-            foreach (ScoreKeeping grind in scores)
+            foreach (ScoreKeeping score in scores)
             {
-                grind.number++;
-                grind.print();
+                score.number++;
+                score.print();
 
                 Debug.Log("We Grinding");
                 Destroy(collision.gameObject);
