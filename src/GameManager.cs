@@ -38,7 +38,7 @@ public class GameManager : MonoBehaviour
 
     void SpawnNPC()
     {
-        GameObject b = Instantiate(NPC);
+        Instantiate(NPC);
     }
 
 
