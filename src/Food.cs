@@ -27,8 +27,7 @@ public class Food : MonoBehaviour
         recipe = new BodyPart[ingredientsNeeded.Length];
         for (int i = 0; i < ingredientsNeeded.Length; i++)
         {
-            BodyPart bodyPart = Instantiate(ingredientsNeeded[i], spawnPoint.transform);
-            recipe[i] = bodyPart;
+            recipe[i] = Instantiate(ingredientsNeeded[i], spawnPoint.transform);
         }
     }
     void Update()
@@ -43,9 +42,9 @@ public class Food : MonoBehaviour
                 b.GetComponent<SpriteRenderer>().sprite = null;
                 
             }
-            foreach(BodyPart bodyParts in recipe) 
+            foreach(BodyPart bodyPart in recipe) 
             {
-                Destroy(bodyParts);
+                Destroy(bodyPart);
             }
             Destroy(spawnPoint);
         }
