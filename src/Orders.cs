@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public partial class Orders : MonoBehaviour
+public class Orders : MonoBehaviour
 {
     public GameObject[] Banners;
 

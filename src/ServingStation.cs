@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public partial class ServingStation : MonoBehaviour
+public class ServingStation : MonoBehaviour
 {
     public int maxOrderLength = 10;
     [SerializeField] private int numberOfOrders = 0;
